@@ -130,6 +130,7 @@ namespace NASPowerManager
             this.tsmiRemoveMappedNetworkDrive.Name = "tsmiRemoveMappedNetworkDrive";
             this.tsmiRemoveMappedNetworkDrive.Size = new System.Drawing.Size(226, 22);
             this.tsmiRemoveMappedNetworkDrive.Text = "Remove Mapped Network Drive";
+            this.tsmiRemoveMappedNetworkDrive.Click += new System.EventHandler(this.tsmiRemoveMappedNetworkDrive_Click);
             // 
             // toolStripSeparator3
             // 

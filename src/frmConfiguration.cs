@@ -386,7 +386,6 @@ namespace NASPowerManager
         private void SaveComputer()
         {
             Computer _buffComputer = computerSettings.Computer;
-            tvConfiguration.SelectedNode = FillComputerNode(_buffComputer);
             tvConfiguration.SelectedNode.Tag = _buffComputer;
             tvConfiguration.SelectedNode.Text = _buffComputer.Name;
         }
@@ -453,7 +452,6 @@ namespace NASPowerManager
         private void SaveSharedNetworkFolder()
         {
             NetworkFolder _buffSharedNetworkFolder = sharedNetworkFolder.NetworkSharedDrive;
-            tvConfiguration.SelectedNode = FillSharedNetworkFolderNode(_buffSharedNetworkFolder);
             tvConfiguration.SelectedNode.Tag = _buffSharedNetworkFolder;
             tvConfiguration.SelectedNode.Text = _buffSharedNetworkFolder.Name;
         }
@@ -464,7 +462,7 @@ namespace NASPowerManager
             {
                 if (DialogResult.OK == MessageBox.Show("Are you sure to want to remove the network shared folder [" + ((NetworkFolder)tvConfiguration.SelectedNode.Tag).Name + "] ?", "Remove network shared folder", MessageBoxButtons.OKCancel))
                 {
-                    tvConfiguration.Nodes.Remove(tvConfiguration.SelectedNode);
+                    tvConfiguration.SelectedNode.Remove();
                     WriteConfigurationFile(_ConfigurationFile);
                 }
             }
@@ -508,9 +506,20 @@ namespace NASPowerManager
             _buffMappedNetworkDrive.DriveLetter = cbDriveLetter.Text.ToCharArray()[0];
             _buffMappedNetworkDrive.Required = chkRequired.Checked;
             _buffMappedNetworkDrive.ServerName = _selectedNetworkFolder.Server;
-            tvConfiguration.SelectedNode = FillMappedNetworkDriveNode(_buffMappedNetworkDrive);
             tvConfiguration.SelectedNode.Tag = _buffMappedNetworkDrive;
             tvConfiguration.SelectedNode.Text = _buffMappedNetworkDrive.DriveLetter.ToString();
+        }
+
+        private void tsmiRemoveMappedNetworkDrive_Click(object sender, EventArgs e)
+        {
+            if (tvConfiguration.SelectedNode != null && typeof(MappedNetworkDrive) == tvConfiguration.SelectedNode.Tag.GetType() && tvConfiguration.SelectedNode.Parent.Text == _TreeNodeMappedNetworkDrivesLabel)
+            {
+                if (DialogResult.OK == MessageBox.Show("Are you sure to want to remove the mapped network drive [" + ((MappedNetworkDrive)tvConfiguration.SelectedNode.Tag).DriveLetter + "] ?", "Remove mapped network drive", MessageBoxButtons.OKCancel))
+                {
+                    tvConfiguration.SelectedNode.Remove();
+                    WriteConfigurationFile(_ConfigurationFile);
+                }
+            }
         }
 
         private void tsmiAddApplication_Click(object sender, EventArgs e)
@@ -548,7 +557,6 @@ namespace NASPowerManager
         {
             List<MappedNetworkDrive> availableMappedNetworkDrives = GetAvailableMappedNetworkDrives(tvConfiguration.SelectedNode.Parent);
             CustomApplication _buffCA = customApplicationSettings.Get(availableMappedNetworkDrives);
-            tvConfiguration.SelectedNode = FillCustomApplicationNode(_buffCA);
             tvConfiguration.SelectedNode.Tag = _buffCA;
             tvConfiguration.SelectedNode.Text = _buffCA.Name;
         }
@@ -601,7 +609,7 @@ namespace NASPowerManager
             {
                 if (DialogResult.OK == MessageBox.Show("Are you sure to want to remove the application [" + ((CustomApplication)tvConfiguration.SelectedNode.Tag).Name + "] ?", "Remove application", MessageBoxButtons.OKCancel))
                 {
-                    tvConfiguration.Nodes.Remove(tvConfiguration.SelectedNode);
+                    tvConfiguration.SelectedNode.Remove();
                     WriteConfigurationFile(_ConfigurationFile);
                 }
             }

@@ -94,6 +94,7 @@ namespace NASPowerManager
                     }
                 }
                 m_LastRefresh = DateTime.Now;
+                m_Pings = pings;
                 OnStatusUpdated(new StatusUpdatedArgs(pings, this.IPAddresses));
             }
 
@@ -220,6 +221,10 @@ namespace NASPowerManager
                 {
                     m_Exceptions.Add(ex);
                     m_ProgressUpdateCallback(null, "Mapping Drives...", "Error : " + ex.Message);
+                }
+                finally
+                {
+                    m_ProgressHideCallback();
                 }
 
             }

@@ -12,5 +12,23 @@ namespace NASPowerManager.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Configuration.dat")]
+        public string ConfigurationFilePath {
+            get {
+                return ((string)(this["ConfigurationFilePath"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("255.255.255.255")]
+        public string WakeOnLanAddress {
+            get {
+                return ((string)(this["WakeOnLanAddress"]));
+            }
+        }
     }
 }

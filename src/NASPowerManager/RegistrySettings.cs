@@ -1,0 +1,39 @@
+using Microsoft.Win32;
+
+namespace NASPowerManager
+{
+    public static class RegistrySettings
+    {
+        private const string RUNKEY = "Software\\Microsoft\\Windows\\CurrentVersion\\Run";
+
+        private static RegistryKey OpenRunKey(bool allUsers)
+        {
+            RegistryKey root = allUsers ? Registry.LocalMachine : Registry.CurrentUser;
+            return root.CreateSubKey(RUNKEY);
+        }
+
+        public static bool IsRunAtStartup(string applicationName, bool allUsers)
+        {
+            using (RegistryKey runKey = OpenRunKey(allUsers))
+            {
+                return runKey.GetValue(applicationName) != null;
+            }
+        }
+
+        public static void AddToStartup(string applicationName, string applicationPath, bool allUsers)
+        {
+            using (RegistryKey runKey = OpenRunKey(allUsers))
+            {
+                runKey.SetValue(applicationName, "\"" + applicationPath + "\"");
+            }
+        }
+
+        public static void RemoveFromStartup(string applicationName, bool allUsers)
+        {
+            using (RegistryKey runKey = OpenRunKey(allUsers))
+            {
+                runKey.DeleteValue(applicationName, false);
+            }
+        }
+    }
+}
