@@ -23,7 +23,6 @@ namespace NASPowerManager
             _computerStatus = new AsynchNasManagement.ComputerStatus(new Configuration(configurationFilePath).Computers);
             _computerStatus.StatusUpdated += new AsynchNasManagement.StatusUpdatedHandler(ComputerStatus_StatusUpdated);
 
-            Application.EnableVisualStyles();
             Application.Run(new frmConfiguration(configurationFilePath));
         }
 

@@ -17,22 +17,14 @@ namespace NASPowerManager
 
         public override bool ReadBoolean()
         {
-            ReadObjType(ObjType.boolType);
+            ReadByte();
             return base.ReadBoolean();
         }
 
         public override string ReadString()
         {
-            if (ReadObjType(ObjType.stringType) == ObjType.nullType) return null;
+            if ((ObjType)ReadByte() == ObjType.nullType) return null;
             return base.ReadString();
-        }
-
-        private ObjType ReadObjType(ObjType expected)
-        {
-            ObjType objType = (ObjType)ReadByte();
-            if (objType != expected && objType != ObjType.nullType)
-                throw new SerializationException("Expected " + expected + ", found " + objType);
-            return objType;
         }
     }
 }
