@@ -47,8 +47,10 @@ namespace NASPowerManager
                 List<Computer> computers = ReadConfigurationFile(_ConfigurationFile);
                 FillComputerTree(computers);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show("Unable to read the configuration file [" + _ConfigurationFile + "] : " + ex.Message, "Configuration");
+                Close();
             }
         }
         #endregion
@@ -314,7 +316,7 @@ namespace NASPowerManager
             foreach (NetworkFolder networkSharedFolder in networkSharedFolders.Values)
             {
                 _tempCounter = cbNetworkSharedFolder.Items.Add(networkSharedFolder);
-                if (networkSharedFolder.Name == mappedNetworkDrive.NetworkSharedFolder) selectedIndex = _tempCounter;
+                if (networkSharedFolder.UNC.ToUpper() == mappedNetworkDrive.UNC.ToUpper()) selectedIndex = _tempCounter;
             }
             if (selectedIndex != -1) cbNetworkSharedFolder.SelectedIndex = selectedIndex;
             cbNetworkSharedFolder.Tag = networkSharedFolders;
@@ -502,6 +504,7 @@ namespace NASPowerManager
         {
             MappedNetworkDrive _buffMappedNetworkDrive = new MappedNetworkDrive();
             NetworkFolder _selectedNetworkFolder = cbNetworkSharedFolder.SelectedItem as NetworkFolder;
+            if (_selectedNetworkFolder == null) return;
             _buffMappedNetworkDrive.NetworkSharedFolder = _selectedNetworkFolder.Name;
             _buffMappedNetworkDrive.DriveLetter = cbDriveLetter.Text.ToCharArray()[0];
             _buffMappedNetworkDrive.Required = chkRequired.Checked;
@@ -623,7 +626,7 @@ namespace NASPowerManager
 
         private void GetNetworkSharedFolders(TreeNode node, ref Dictionary<string, NetworkFolder> networkSharedFolders)
         {
-            if (node.Tag != null && node.Tag.GetType() == typeof(NetworkFolder)) networkSharedFolders.Add((node.Tag as NetworkFolder).Name, node.Tag as NetworkFolder);
+            if (node.Tag != null && node.Tag.GetType() == typeof(NetworkFolder)) networkSharedFolders[(node.Tag as NetworkFolder).UNC] = node.Tag as NetworkFolder;
             foreach (TreeNode child in node.Nodes)
             {
                 GetNetworkSharedFolders(child, ref networkSharedFolders);

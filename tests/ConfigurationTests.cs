@@ -42,7 +42,7 @@ namespace NASPowerManager.Tests
 
             Dictionary<string, Dictionary<char, MappedNetworkDrive>> drives = configuration.RequiredMappedNetworkDriveByComputerName;
             Assert.Equal(new char[] { 'M', 'P' }, new List<char>(drives["NAS1"].Keys).ToArray());
-            Assert.Equal(new char[] { 'B' }, new List<char>(drives["NAS2"].Keys).ToArray());
+            Assert.False(drives.ContainsKey("NAS2"));
 
             Dictionary<string, Dictionary<string, NetworkFolder>> folders = configuration.SharedNetworkFoldersByComputerName;
             Assert.Equal(new string[] { "Public", "Media" }, new List<string>(folders["NAS1"].Keys).ToArray());

@@ -113,6 +113,37 @@ namespace NASPowerManager.Tests
         }
 
         [Fact]
+        public void AnUnreadableFileIsReportedAndNotOverwritten()
+        {
+            File.WriteAllText(_path, "not a configuration");
+            AnswerNextMessageBox("OK");
+            Open();
+
+            Assert.True(_form.IsDisposed);
+            Assert.Equal("not a configuration", File.ReadAllText(_path));
+        }
+
+        [Fact]
+        public void DrivePanelOffersEveryComputersFoldersAndKeepsAnUnsetDrive()
+        {
+            ConfigurationFile.Write(_path, ComputerWithOneOfEach(), ConfigurationFile.Computer("NAS", new NetworkFolder("Public", "", "", "", "")));
+            Open();
+            Tree.ExpandAll();
+            TreeNode drivesNode = Tree.Nodes[0].Nodes[1];
+
+            Tree.SelectedNode = drivesNode.Nodes[0];
+            ComboBox folders = Find<ComboBox>(_form, "cbNetworkSharedFolder");
+            Assert.Equal(2, folders.Items.Count);
+            Assert.Equal("\\\\PC\\Public", ((NetworkFolder)folders.SelectedItem).UNC);
+
+            RightClick(drivesNode, "tmsiAddMappedNetworkDrive");
+            Type(Find<ComboBox>(_form, "cbDriveLetter"), "Q");
+            LeavePanel();
+            Find<Button>(_form, "pbSaveConfiguration").PerformClick();
+            Assert.Equal(2, new Configuration(_path).Computers["PC"].MappedNetworkDrives.Count);
+        }
+
+        [Fact]
         public void AddedAndEditedItemsAreSavedAndReadBack()
         {
             Open();

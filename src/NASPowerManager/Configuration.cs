@@ -119,6 +119,7 @@ namespace NASPowerManager
                     foreach (MappedNetworkDrive mappedNetworkDriveTemp in CurrentComputer.MappedNetworkDrives)
                     {
                         mappedNetworkDrive = mappedNetworkDriveTemp;
+                        if (!mappedNetworkDrive.Required) continue;
                         if (!requiredMappedNetworkDriveByComputerName.ContainsKey(mappedNetworkDrive.ServerName.ToUpper()))
                             requiredMappedNetworkDriveByComputerName.Add(mappedNetworkDrive.ServerName.ToUpper(),
                                 new Dictionary<char, MappedNetworkDrive>());

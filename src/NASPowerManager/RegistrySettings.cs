@@ -6,23 +6,23 @@ namespace NASPowerManager
     {
         private const string RUNKEY = "Software\\Microsoft\\Windows\\CurrentVersion\\Run";
 
-        private static RegistryKey OpenRunKey(bool allUsers)
+        private static RegistryKey OpenRunKey(bool allUsers, bool writable)
         {
             RegistryKey root = allUsers ? Registry.LocalMachine : Registry.CurrentUser;
-            return root.CreateSubKey(RUNKEY);
+            return writable ? root.CreateSubKey(RUNKEY) : root.OpenSubKey(RUNKEY);
         }
 
         public static bool IsRunAtStartup(string applicationName, bool allUsers)
         {
-            using (RegistryKey runKey = OpenRunKey(allUsers))
+            using (RegistryKey runKey = OpenRunKey(allUsers, false))
             {
-                return runKey.GetValue(applicationName) != null;
+                return runKey != null && runKey.GetValue(applicationName) != null;
             }
         }
 
         public static void AddToStartup(string applicationName, string applicationPath, bool allUsers)
         {
-            using (RegistryKey runKey = OpenRunKey(allUsers))
+            using (RegistryKey runKey = OpenRunKey(allUsers, true))
             {
                 runKey.SetValue(applicationName, "\"" + applicationPath + "\"");
             }
@@ -30,7 +30,7 @@ namespace NASPowerManager
 
         public static void RemoveFromStartup(string applicationName, bool allUsers)
         {
-            using (RegistryKey runKey = OpenRunKey(allUsers))
+            using (RegistryKey runKey = OpenRunKey(allUsers, true))
             {
                 runKey.DeleteValue(applicationName, false);
             }

@@ -57,7 +57,7 @@ namespace NASPowerManager
         {
             SerializationWriter sw = SerializationWriter.GetWriter();
 
-            sw.Write(System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString());
+            sw.Write("1.0.0.0");
             sw.Write(string.IsNullOrEmpty(m_ServerName)); 
             if (!string.IsNullOrEmpty(m_ServerName)) sw.Write(m_ServerName);
 

@@ -52,7 +52,7 @@ namespace NASPowerManager
                 System.Net.NetworkInformation.NetworkChange.NetworkAvailabilityChanged += new NetworkAvailabilityChangedEventHandler(NetworkChange_NetworkAvailabilityChanged);
                 m_Pings = new Dictionary<string, bool>();
                 m_Computers = computers;
-                _StatusRefreshTimer = new System.Threading.Timer(RefreshStatus, null, 1000, 10000);
+                _StatusRefreshTimer = new System.Threading.Timer(RefreshStatus, null, 1000, System.Threading.Timeout.Infinite);
             }
 
             private void NetworkChange_NetworkAvailabilityChanged(object sender, NetworkAvailabilityEventArgs e)
@@ -96,6 +96,7 @@ namespace NASPowerManager
                 m_LastRefresh = DateTime.Now;
                 m_Pings = pings;
                 OnStatusUpdated(new StatusUpdatedArgs(pings, this.IPAddresses));
+                _StatusRefreshTimer.Change(10000, System.Threading.Timeout.Infinite);
             }
 
             public event StatusUpdatedHandler StatusUpdated;
