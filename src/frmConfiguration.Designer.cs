@@ -27,7 +27,7 @@ namespace NASPowerManager
             this.tsmiAddSharedNetworkFolder = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiRemoveSharedNetworkFolder = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-            this.tmsiAddMappedNetworkDrive = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiAddMappedNetworkDrive = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiRemoveMappedNetworkDrive = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.tsmiAddApplication = new System.Windows.Forms.ToolStripMenuItem();
@@ -36,7 +36,7 @@ namespace NASPowerManager
             this.computerSettings = new NASPowerManager.uxComputerSettings();
             this.pMappedNetworkDrive = new System.Windows.Forms.Panel();
             this.chkRequired = new System.Windows.Forms.CheckBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lNetworkSharedFolder = new System.Windows.Forms.Label();
             this.cbNetworkSharedFolder = new System.Windows.Forms.ComboBox();
             this.cbDriveLetter = new System.Windows.Forms.ComboBox();
             this.lDriveLetter = new System.Windows.Forms.Label();
@@ -72,7 +72,7 @@ namespace NASPowerManager
             this.tsmiAddSharedNetworkFolder,
             this.tsmiRemoveSharedNetworkFolder,
             this.toolStripSeparator2,
-            this.tmsiAddMappedNetworkDrive,
+            this.tsmiAddMappedNetworkDrive,
             this.tsmiRemoveMappedNetworkDrive,
             this.toolStripSeparator3,
             this.tsmiAddApplication,
@@ -118,12 +118,12 @@ namespace NASPowerManager
             this.toolStripSeparator2.Name = "toolStripSeparator2";
             this.toolStripSeparator2.Size = new System.Drawing.Size(223, 6);
             // 
-            // tmsiAddMappedNetworkDrive
+            // tsmiAddMappedNetworkDrive
             // 
-            this.tmsiAddMappedNetworkDrive.Name = "tmsiAddMappedNetworkDrive";
-            this.tmsiAddMappedNetworkDrive.Size = new System.Drawing.Size(226, 22);
-            this.tmsiAddMappedNetworkDrive.Text = "Add Mapped Network Drive";
-            this.tmsiAddMappedNetworkDrive.Click += new System.EventHandler(this.tmsiAddMappedNetworkDrive_Click);
+            this.tsmiAddMappedNetworkDrive.Name = "tsmiAddMappedNetworkDrive";
+            this.tsmiAddMappedNetworkDrive.Size = new System.Drawing.Size(226, 22);
+            this.tsmiAddMappedNetworkDrive.Text = "Add Mapped Network Drive";
+            this.tsmiAddMappedNetworkDrive.Click += new System.EventHandler(this.tsmiAddMappedNetworkDrive_Click);
             // 
             // tsmiRemoveMappedNetworkDrive
             // 
@@ -171,7 +171,7 @@ namespace NASPowerManager
             // pMappedNetworkDrive
             // 
             this.pMappedNetworkDrive.Controls.Add(this.chkRequired);
-            this.pMappedNetworkDrive.Controls.Add(this.label1);
+            this.pMappedNetworkDrive.Controls.Add(this.lNetworkSharedFolder);
             this.pMappedNetworkDrive.Controls.Add(this.cbNetworkSharedFolder);
             this.pMappedNetworkDrive.Controls.Add(this.cbDriveLetter);
             this.pMappedNetworkDrive.Controls.Add(this.lDriveLetter);
@@ -193,14 +193,14 @@ namespace NASPowerManager
             this.chkRequired.Text = "Required";
             this.chkRequired.UseVisualStyleBackColor = true;
             // 
-            // label1
+            // lNetworkSharedFolder
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(10, 37);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(119, 13);
-            this.label1.TabIndex = 8;
-            this.label1.Text = "Network Shared Folder:";
+            this.lNetworkSharedFolder.AutoSize = true;
+            this.lNetworkSharedFolder.Location = new System.Drawing.Point(10, 37);
+            this.lNetworkSharedFolder.Name = "lNetworkSharedFolder";
+            this.lNetworkSharedFolder.Size = new System.Drawing.Size(119, 13);
+            this.lNetworkSharedFolder.TabIndex = 8;
+            this.lNetworkSharedFolder.Text = "Network Shared Folder:";
             // 
             // cbNetworkSharedFolder
             // 
@@ -332,9 +332,9 @@ namespace NASPowerManager
         private uxCustomApplicationSettings customApplicationSettings;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
         private System.Windows.Forms.ComboBox cbNetworkSharedFolder;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lNetworkSharedFolder;
         private System.Windows.Forms.CheckBox chkRequired;
-        public System.Windows.Forms.ToolStripMenuItem tmsiAddMappedNetworkDrive;
+        public System.Windows.Forms.ToolStripMenuItem tsmiAddMappedNetworkDrive;
         private System.Windows.Forms.ToolStripMenuItem tsmiAddApplication;
         private System.Windows.Forms.ToolStripMenuItem tsmiRemoveApplication;
         private System.Windows.Forms.CheckBox chkRunAtStartup;

@@ -312,11 +312,10 @@ namespace NASPowerManager
 
             cbNetworkSharedFolder.Items.Clear();
             int selectedIndex = -1;
-            int _tempCounter;
             foreach (NetworkFolder networkSharedFolder in networkSharedFolders.Values)
             {
-                _tempCounter = cbNetworkSharedFolder.Items.Add(networkSharedFolder);
-                if (networkSharedFolder.UNC.ToUpper() == mappedNetworkDrive.UNC.ToUpper()) selectedIndex = _tempCounter;
+                int itemIndex = cbNetworkSharedFolder.Items.Add(networkSharedFolder);
+                if (networkSharedFolder.UNC.ToUpper() == mappedNetworkDrive.UNC.ToUpper()) selectedIndex = itemIndex;
             }
             if (selectedIndex != -1) cbNetworkSharedFolder.SelectedIndex = selectedIndex;
             cbNetworkSharedFolder.Tag = networkSharedFolders;
@@ -470,7 +469,7 @@ namespace NASPowerManager
             }
         }
 
-        private void tmsiAddMappedNetworkDrive_Click(object sender, EventArgs e)
+        private void tsmiAddMappedNetworkDrive_Click(object sender, EventArgs e)
         {
             try
             {
@@ -669,7 +668,7 @@ namespace NASPowerManager
                 }
                 else if (tvConfiguration.SelectedNode.Text == _TreeNodeMappedNetworkDrivesLabel)
                 {
-                    tmsiAddMappedNetworkDrive.Visible = true;
+                    tsmiAddMappedNetworkDrive.Visible = true;
                 }
                 else if (tvConfiguration.SelectedNode.Tag != null && typeof(CustomApplication) == tvConfiguration.SelectedNode.Tag.GetType() && tvConfiguration.SelectedNode.Parent.Text == _TreeNodeApplicationsLabel)
                 {

@@ -136,7 +136,7 @@ namespace NASPowerManager.Tests
             Assert.Equal(2, folders.Items.Count);
             Assert.Equal("\\\\PC\\Public", ((NetworkFolder)folders.SelectedItem).UNC);
 
-            RightClick(drivesNode, "tmsiAddMappedNetworkDrive");
+            RightClick(drivesNode, "tsmiAddMappedNetworkDrive");
             Type(Find<ComboBox>(_form, "cbDriveLetter"), "Q");
             LeavePanel();
             Find<Button>(_form, "pbSaveConfiguration").PerformClick();
@@ -162,7 +162,7 @@ namespace NASPowerManager.Tests
             Type(Find<TextBox>(panel, "txtPassword"), "secret");
             LeavePanel();
 
-            RightClick(computerNode.Nodes[1], "tmsiAddMappedNetworkDrive");
+            RightClick(computerNode.Nodes[1], "tsmiAddMappedNetworkDrive");
             panel = Find<Panel>(_form, "pMappedNetworkDrive");
             Type(Find<ComboBox>(panel, "cbDriveLetter"), "P");
             Find<ComboBox>(panel, "cbNetworkSharedFolder").SelectedIndex = 0;

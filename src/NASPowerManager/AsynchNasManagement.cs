@@ -194,13 +194,13 @@ namespace NASPowerManager
                     foreach (string serverName in m_Configuration.RequiredMappedNetworkDriveByComputerName.Keys)
                     {
                         delegateList.Add(new delegateMapNetworkDrives(MapNetworkDrivesFromAServer));
-                        List<MappedNetworkDrive> l = new List<MappedNetworkDrive>();
+                        List<MappedNetworkDrive> networkDrivesToMap = new List<MappedNetworkDrive>();
                         foreach (MappedNetworkDrive mappedNetworkDrive in m_Configuration.RequiredMappedNetworkDriveByComputerName[serverName].Values)
                         {
-                            l.Add(mappedNetworkDrive);
+                            networkDrivesToMap.Add(mappedNetworkDrive);
                         }
 
-                        iar = delegateList[delegateList.Count - 1].BeginInvoke(l, null, null);
+                        iar = delegateList[delegateList.Count - 1].BeginInvoke(networkDrivesToMap, null, null);
                         iarList.Add(iar);
 
                         waitHandles.Add(iar.AsyncWaitHandle);
@@ -232,11 +232,11 @@ namespace NASPowerManager
 
             protected List<char> MapNetworkDrivesFromAServer(List<MappedNetworkDrive> networkDrivesToMap)
             {
-                List<char> l = new List<char>();
+                List<char> mappedDrives = new List<char>();
                 try
                 {
                     if (networkDrivesToMap.Count == 0)
-                        return l;
+                        return mappedDrives;
 
                     Computer computer = m_Configuration.Computers[networkDrivesToMap[0].ServerName.ToUpper()];
 
@@ -280,7 +280,7 @@ namespace NASPowerManager
                             catch { }
 
                             MapNetworkDrive(mappedNetworkDrive);
-                            l.Add(mappedNetworkDrive.DriveLetter);
+                            mappedDrives.Add(mappedNetworkDrive.DriveLetter);
                             m_ProgressUpdateCallback(computer.Picture, "Mapping Drives...", "Drive [" + mappedNetworkDrive.DriveLetter + " -> " + mappedNetworkDrive.UNC + "] is ready.");
                         }
                         catch (System.ComponentModel.Win32Exception ex)
@@ -300,7 +300,7 @@ namespace NASPowerManager
                     m_Exceptions.Add(ex);
                     m_ProgressUpdateCallback(null, "Mapping Drives...", "Error : " + ex.Message);
                 }
-                return l;
+                return mappedDrives;
 
             }
 

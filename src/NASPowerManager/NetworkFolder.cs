@@ -23,10 +23,10 @@ namespace NASPowerManager
             m_UNC = ""; 
         }
 
-        public NetworkFolder(string name, string Description, string serverName, string user, string password)
+        public NetworkFolder(string name, string description, string serverName, string user, string password)
         {
             m_Name = name;
-            m_Description = Description;
+            m_Description = description;
             m_ServerName = serverName;
             m_User = user;
             m_Password = password;
