@@ -143,9 +143,9 @@ namespace NASPowerManager
         }
         private void CreateSubNodes(ref TreeNode computerNode)
         {
-            TreeNode sharedNetworkFolders = computerNode.Nodes.Add(_TreeNodeSharedNetworkFoldersLabel, _TreeNodeSharedNetworkFoldersLabel);
-            TreeNode mappedNetworkDrives = computerNode.Nodes.Add(_TreeNodeMappedNetworkDrivesLabel, _TreeNodeMappedNetworkDrivesLabel);
-            TreeNode applications = computerNode.Nodes.Add(_TreeNodeApplicationsLabel, _TreeNodeApplicationsLabel);
+            computerNode.Nodes.Add(_TreeNodeSharedNetworkFoldersLabel, _TreeNodeSharedNetworkFoldersLabel);
+            computerNode.Nodes.Add(_TreeNodeMappedNetworkDrivesLabel, _TreeNodeMappedNetworkDrivesLabel);
+            computerNode.Nodes.Add(_TreeNodeApplicationsLabel, _TreeNodeApplicationsLabel);
         }
 
 
@@ -301,7 +301,7 @@ namespace NASPowerManager
 
             #region "Drive Letter list"
             cbDriveLetter.Items.Clear();
-            for (char i = 'Z'; i >= 'A'; i = Convert.ToChar(Convert.ToInt32(i) - 1))
+            for (char i = 'Z'; i >= 'A'; i--)
             {
                 cbDriveLetter.Items.Add(i.ToString());
             }
@@ -687,7 +687,7 @@ namespace NASPowerManager
         }
         private void chkRunAtStartup_CheckedChanged(object sender, EventArgs e)
         {
-            if (chkRunAtStartup.Checked) RegistrySettings.AddToStartup(Constants.APPLICATIONNAME, Application.ExecutablePath.ToString(), false);
+            if (chkRunAtStartup.Checked) RegistrySettings.AddToStartup(Constants.APPLICATIONNAME, Application.ExecutablePath, false);
             else RegistrySettings.RemoveFromStartup(Constants.APPLICATIONNAME, false);
         }
         #endregion

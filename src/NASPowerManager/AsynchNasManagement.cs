@@ -143,7 +143,7 @@ namespace NASPowerManager
 
             public List<char> SuccessfullyMappedDrives
             {
-                get { return AsynchNasManagement.MapNetworkDrives.m_SuccessfullyMappedDrives; }
+                get { return m_SuccessfullyMappedDrives; }
             }
 
             public List<Exception> Exceptions
@@ -190,7 +190,6 @@ namespace NASPowerManager
                     List<IAsyncResult> iarList = new List<IAsyncResult>();
                     List<WaitHandle> waitHandles = new List<WaitHandle>(60);
 
-                    IAsyncResult iar = null;
                     foreach (string serverName in m_Configuration.RequiredMappedNetworkDriveByComputerName.Keys)
                     {
                         delegateList.Add(new delegateMapNetworkDrives(MapNetworkDrivesFromAServer));
@@ -200,7 +199,7 @@ namespace NASPowerManager
                             networkDrivesToMap.Add(mappedNetworkDrive);
                         }
 
-                        iar = delegateList[delegateList.Count - 1].BeginInvoke(networkDrivesToMap, null, null);
+                        IAsyncResult iar = delegateList[delegateList.Count - 1].BeginInvoke(networkDrivesToMap, null, null);
                         iarList.Add(iar);
 
                         waitHandles.Add(iar.AsyncWaitHandle);
@@ -309,8 +308,6 @@ namespace NASPowerManager
 
             protected bool MapNetworkDrive(MappedNetworkDrive mappedNetworkDrive)
             {
-                bool result = false;
-
                 aejw.Network.NetworkDrive mapping = new aejw.Network.NetworkDrive();
 
                 NetworkFolder networkFolder = m_Configuration.GetNetworkFolder(mappedNetworkDrive.NetworkSharedFolder, mappedNetworkDrive.ServerName);
@@ -336,8 +333,7 @@ namespace NASPowerManager
                     mapping.MapDrive(networkFolder.User, networkFolder.Password);
                 }
 
-                result = true;
-                return result;
+                return true;
             }
 
             public void UnMapNetworkDrive(MappedNetworkDrive networkDriveToUnMap)

@@ -101,12 +101,10 @@ namespace NASPowerManager
 
                 if (CurrentComputer != null)
                 {
-                    MappedNetworkDrive mappedNetworkDrive;
                     foreach (CustomApplication customApplication in CurrentComputer.Applications)
                     {
-                        foreach (MappedNetworkDrive mappedNetworkDriveTemp in customApplication.RequiredAvailableNetworkDrives)
+                        foreach (MappedNetworkDrive mappedNetworkDrive in customApplication.RequiredAvailableNetworkDrives)
                         {
-                            mappedNetworkDrive = mappedNetworkDriveTemp;
                             if (!requiredMappedNetworkDriveByComputerName.ContainsKey(mappedNetworkDrive.ServerName.ToUpper()))
                                 requiredMappedNetworkDriveByComputerName.Add(mappedNetworkDrive.ServerName.ToUpper(), new Dictionary<char, MappedNetworkDrive>());
 
@@ -116,9 +114,8 @@ namespace NASPowerManager
                         }
                     }
 
-                    foreach (MappedNetworkDrive mappedNetworkDriveTemp in CurrentComputer.MappedNetworkDrives)
+                    foreach (MappedNetworkDrive mappedNetworkDrive in CurrentComputer.MappedNetworkDrives)
                     {
-                        mappedNetworkDrive = mappedNetworkDriveTemp;
                         if (!mappedNetworkDrive.Required) continue;
                         if (!requiredMappedNetworkDriveByComputerName.ContainsKey(mappedNetworkDrive.ServerName.ToUpper()))
                             requiredMappedNetworkDriveByComputerName.Add(mappedNetworkDrive.ServerName.ToUpper(),
